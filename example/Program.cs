@@ -138,7 +138,7 @@ public static class Game
         Set(turret.AddComponent<EnemyTurretController>(), "_bulletPrefab", Bullet("Up", PlayerLayer),
             "_shootingPoint", turret.transform, "playerLayerMask", Mask(PlayerLayer),
             "DetectionBoxTf", Place("Detection Box", new Vector3(12, 1, 0)).transform,
-            "DetectionBoxSize", new Vector3(2, 1, 1), "gizmosColor", new Color(1, 0, 0, 1));
+            "DetectionBoxSize", new Vector3(4, 2, 1), "gizmosColor", new Color(1, 0, 0, 1));
         Trigger("Lose Collider", new Vector3(-4, 9.5f, 0), new Vector3(4, 1, 1)).AddComponent<LoseCollider>();
         Trigger("End Portal", new Vector3(-18, 0.5f, 0)).AddComponent<EndPortal>();
         Trigger("Mouse Click Plane", Vector3.zero, new Vector3(100, 100, 0), MouseClickLayer);

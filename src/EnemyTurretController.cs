@@ -22,9 +22,8 @@ public class EnemyTurretController : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // OverlapBox takes half extents, while the gizmo draws DetectionBoxSize as the full size,
-        // so the real box is twice the drawn one.
-        var hits = Physics.OverlapBox(DetectionBoxTf.position, DetectionBoxSize, Quaternion.identity, playerLayerMask);
+        // OverlapBox takes half extents; the gizmo draws DetectionBoxSize as the full size.
+        var hits = Physics.OverlapBox(DetectionBoxTf.position, DetectionBoxSize / 2, Quaternion.identity, playerLayerMask);
 
         if (hits.Length == 0)
         {

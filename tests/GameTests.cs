@@ -166,7 +166,7 @@ public class GameTests
     public void TurretDetectionBoxIsDrawnAsAGizmo()
     {
         Play("button");
-        Assert.Contains("wire cube at (12.00, 1.00, 0.00), size (2.00, 1.00, 1.00)", Printed("gizmos"));
+        Assert.Contains("wire cube at (12.00, 1.00, 0.00), size (4.00, 2.00, 1.00)", Printed("gizmos"));
     }
 
     [Fact]
@@ -215,7 +215,7 @@ public class GameTests
     {
         Play("button", "right 120", "wait 100");
         Assert.Equal(0, Bullets);
-        Play("button", "wait 320");
+        Play("button", "right 90", "wait 230");
         Assert.Equal(0, Bullets);
     }
 }

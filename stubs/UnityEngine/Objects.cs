@@ -109,7 +109,7 @@ namespace UnityEngine
         internal Vector3 gathered;
 
         public void AddForce(Vector3 force, ForceMode mode) =>
-            gathered += mode == ForceMode.Impulse ? force * (1 / mass) : force * Time.deltaTime;
+            gathered += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime;
     }
 
     // An axis-aligned box centred on its transform.
