@@ -14,7 +14,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 // Does the engine's part: builds the scenes, runs the frames and turns typed commands into input.
 public static class Game
 {
-    public const int PlayerLayer = 6, GroundLayer = 8, BoxLayer = 9, MouseClickLayer = 10;
+    const int PlayerLayer = 6, GroundLayer = 8, BoxLayer = 9, MouseClickLayer = 10;
 
     public static void Boot()
     {
