@@ -155,7 +155,7 @@ public static class Game
         var box = bullet.AddComponent<Collider>();
         box.size = new Vector3(0.5f, 0.5f, 0.5f);
         box.isTrigger = true;
-        Set(bullet.AddComponent<GravityBullet>(), kind, true, "DamageableMask", Mask(targetLayer));
+        Set(bullet.AddComponent<GravityBullet>(), kind, true, "DamageableMask", Mask(targetLayer), "BulletSpeed", 10f);
         return bullet;
     }
 

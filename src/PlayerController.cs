@@ -78,26 +78,25 @@ public class PlayerController : MonoBehaviour
 
     void _horizontalMovement()
     {
-        // An input of zero counts as the positive branch. Up and down flip on this branch and left
-        // and right on the other, so sideways modes only flip when moving negative.
-        if (Input.GetAxis("Horizontal") >= 0)
+        // With no input the sprite keeps the way it faces.
+        if (Input.GetAxis("Horizontal") > 0)
         {
-            if (gravity.up)
+            if (gravity.up || gravity.left)
             {
                 characterSprite.transform.localScale = new Vector3(0.6f, characterSprite.transform.localScale.y, characterSprite.transform.localScale.z);
             }
-            if (gravity.down)
+            if (gravity.down || gravity.right)
             {
                 characterSprite.transform.localScale = new Vector3(-0.6f,  characterSprite.transform.localScale.y,  characterSprite.transform.localScale.z);
             }
         }
-        else
+        else if (Input.GetAxis("Horizontal") < 0)
         {
-            if (gravity.right)
+            if (gravity.right || gravity.down)
             {
                 characterSprite.transform.localScale = new Vector3(0.6f, characterSprite.transform.localScale.y, characterSprite.transform.localScale.z);
             }
-            if (gravity.left)
+            if (gravity.left || gravity.up)
             {
                 characterSprite.transform.localScale = new Vector3(-0.6f,  characterSprite.transform.localScale.y,  characterSprite.transform.localScale.z);
             }

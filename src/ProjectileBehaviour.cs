@@ -27,8 +27,7 @@ public class ProjectileBehaviour : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        // Matches only a single-layer mask that equals the collider's layer.
-        if ((1 << other.gameObject.layer) == DamageableMask)
+        if ((DamageableMask & (1 << other.gameObject.layer)) != 0)
         {
             OnHit(other);
         }
@@ -48,8 +47,6 @@ public class ProjectileBehaviour : MonoBehaviour
                 Destroy(gameObject);
             return;
         }
-            // Sets speed each frame from deltaTime, so the speed depends on frame time; e.g. 500
-            // at 60 fps gives about 8.3 units per second.
-            _rigidbody.velocity = _direction * BulletSpeed * Time.deltaTime;
+            _rigidbody.velocity = _direction * BulletSpeed;
     }
 }

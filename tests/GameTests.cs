@@ -14,6 +14,7 @@ public class GameTests
     static GunController Gun => Player.gunController;
     static int Scene => SceneManager.GetActiveScene().buildIndex;
     static int Bullets => Engine.objects.Count(o => o.GetComponent<ProjectileBehaviour>() != null);
+    static float Facing => Engine.objects.First(o => o.name == "Sprite").transform.localScale.x;
 
     static void Near(Vector3 expected, Vector3 actual) =>
         Assert.True((expected - actual).magnitude < 0.01f, $"expected {expected}, was {actual}");
@@ -62,6 +63,9 @@ public class GameTests
         Run("left 20", "wait 1");
         Assert.Equal(2f, At.x, 0.01f);
         Assert.Equal(PlayerController.PlayerStates.Idle, Player.currentState);
+        Assert.Equal(0.6f, Facing);
+        Run("right 1");
+        Assert.Equal(-0.6f, Facing);
     }
 
     [Fact]
@@ -109,6 +113,9 @@ public class GameTests
         Run("click 520 300");
         Assert.NotEqual(before, Gun.transform.rotation);
         Assert.Equal(1, Bullets);
+        Run("wait 1");
+        var bullet = Engine.objects.First(o => o.GetComponent<ProjectileBehaviour>() != null);
+        Assert.Equal(10f, bullet.GetComponent<Rigidbody>().velocity.magnitude, 0.01f);
         Run("mode");
         Assert.Equal(1, Gun.ActiveIndex);
     }
