@@ -53,10 +53,8 @@ public class EnemyTurretController : MonoBehaviour
     {
         if (DetectionBoxTf != null)
         {
-            var detectionBoxPos = DetectionBoxTf.position;
-            var size = DetectionBoxSize;
             Gizmos.color = gizmosColor;
-            Gizmos.DrawWireCube(detectionBoxPos, size);
+            Gizmos.DrawWireCube(DetectionBoxTf.position, DetectionBoxSize);
         }
     }
 }
