@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Drives the example's scenes with its typed commands; one test a job of ../shared/JOBS.md, then the rules.
+// Drives the example's scenes with its typed commands; one test a feature of the game, then the rules.
 public class GameTests
 {
     static PlayerController Player => UnityEngine.Object.FindAnyObjectByType<PlayerController>();
